@@ -338,17 +338,17 @@ public class DataClass : MonoBehaviour {
         // Picks AirGun or ShotGun with even odds.
         gameData.selectedGameMode = (DCGameMode)((UnityEngine.Random.Range(0, 100) < 50) ? 0 : 1);
         List<SeasonData> seasonLists = userData.GetSeasonData(gameData.selectedGameMode);
-        int seasonMax = 0;
+        int seasonMax = seasonLists.Count;
         for (int i = 0; i < seasonLists.Count; i++) {
             if (seasonLists[i].isPlayable == false) {
-                // seasonMax is the index before the first locked season, but Random.Range with int
-                // bounds excludes the upper bound.
-                seasonMax = Mathf.Max(0, i - 1);
+                // seasonMax counts the playable seasons before the first locked one; Random.Range
+                // with int bounds excludes the upper bound.
+                seasonMax = Mathf.Max(1, i);
                 break;
             }
         }
 
-        // When seasonMax is 0 this always yields season 0.
+        // Any season before the first locked one can be drawn.
         gameData.selectedSeason = UnityEngine.Random.Range(0, seasonMax);
 		userData.recentGameMode = gameData.selectedGameMode;
         gameData.vsPlayerData = new CharacterData(true, true);

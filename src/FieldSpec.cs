@@ -12,7 +12,7 @@ public class FieldSpec : MonoBehaviour {
 
 
 
-    public DCTabSelect camAnimTab;
+    public DCTab camAnimTab;
 
     public Transform charPoint;
 

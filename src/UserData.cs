@@ -416,11 +416,28 @@ public class UserData
 
 	public bool IsExistCost(DCCost cost)
 	{
-		return true;
+		// Free is always held; notAvailable and a null cost never are.
+		if(cost == null)
+			return false;
+
+		switch (cost.type) {
+			case DCCostType.bucks:
+				return this.Bucks >= cost.amount;
+			case DCCostType.coin:
+				return this.Coin >= cost.amount;
+			case DCCostType.free:
+				return true;
+		}
+		return false;
 	}
 
 	public bool ConsumeCost(DCCost cost)
 	{
+		// Spends only what is held, and says whether it did.
+		if(!IsExistCost(cost))
+			return false;
+
+		AddCost(cost.type, -cost.amount);
 		return true;
 	}
 

@@ -1,0 +1,12 @@
+[System.Serializable]
+public class DCCost
+{
+	public DCCostType type;
+	public int amount;
+
+	public DCCost(DCCostType type, int amount)
+	{
+		this.type = type;
+		this.amount = amount;
+	}
+}

@@ -1,0 +1,7 @@
+public enum DCCostType
+{
+	bucks,
+	coin,
+	free,
+	notAvailable
+}

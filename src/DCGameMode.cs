@@ -1,0 +1,5 @@
+public enum DCGameMode
+{
+	AirGun,
+	ShotGun
+}

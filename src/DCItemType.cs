@@ -1,0 +1,9 @@
+public enum DCItemType
+{
+	Airgun,
+	Shotgun,
+	Scope,
+	Glove,
+	Bullet,
+	License
+}

@@ -1,0 +1,13 @@
+[System.Serializable]
+public class ItemOption
+{
+	public enum OptionType
+	{
+		none,
+		zoom,
+		slow
+	}
+
+	public OptionType optionType;
+	public float optionValue;
+}

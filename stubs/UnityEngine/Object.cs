@@ -84,7 +84,7 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object
 		{
-			return GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().FirstOrDefault();
+			return GameObject.Active<T>().FirstOrDefault();
 		}
 	}
 
@@ -193,6 +193,9 @@ namespace UnityEngine
 			return found;
 		}
 
+		// The components of type T on the objects that are active in the scene.
+		internal static IEnumerable<T> Active<T>() => all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<T>();
+
 		public static GameObject Find(string name) => all.FirstOrDefault(g => g.name == name && g.activeInHierarchy);
 
 		internal GameObject CloneTree(Dictionary<Object, Object> map)
@@ -297,7 +300,7 @@ namespace UnityEngine
 			Time.deltaTime = deltaTime;
 			Time.time += deltaTime;
 			Input.Step();
-			MonoBehaviour[] live = GameObject.all.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToArray();
+			MonoBehaviour[] live = GameObject.Active<MonoBehaviour>().ToArray();
 			foreach (MonoBehaviour b in live.Where(b => !b.started))
 			{
 				b.started = true;

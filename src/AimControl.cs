@@ -31,7 +31,8 @@ public class AimControl : MonoBehaviour {
 
 
 	void Awake(){
-        this.dpi = Screen.dpi;
+        // The engine reports 0 when it does not know the density; 160 is the baseline density.
+        this.dpi = Screen.dpi > 0f ? Screen.dpi : 160f;
 		canvasRect = uiCam.GetComponent<RectTransform>();
 	}
 	void OnEnable()
@@ -82,11 +83,11 @@ public class AimControl : MonoBehaviour {
 		else if(zeroPosition)
 		{
 			// After aiming, this eases back to rest and snaps exactly to zero once both angles are
-			// under 1°.
+			// within 1° of zero, on either side of the 0..360 wrap that the engine reports.
 			anchor.localRotation = Quaternion.Lerp(anchor.localRotation, Quaternion.identity, Time.deltaTime * 10f);
-			if(Mathf.Abs(anchor.localEulerAngles.x) < 1)
+			if(Mathf.Abs(Mathf.DeltaAngle(0f, anchor.localEulerAngles.x)) < 1)
 			{
-				if(Mathf.Abs(anchor.localEulerAngles.y) < 1)
+				if(Mathf.Abs(Mathf.DeltaAngle(0f, anchor.localEulerAngles.y)) < 1)
 				{
 					anchor.localRotation = Quaternion.identity;
 					currentRot = Vector2.zero;

@@ -60,7 +60,10 @@ public class GameSceneTests : SceneTest
 	[Fact]
 	public void TouchAimsTheAnchorMovesTheCrosshairAndFires()
 	{
+		// A device that reports no screen density.
+		Screen.dpi = 0f;
 		Start(DCGameMode.AirGun, 0);
+		Screen.dpi = 160f;
 		Scenes.Touch(new Vector2(200f, -100f), 30);
 		Vector3 angles = aim.anchor.localEulerAngles;
 		Assert.InRange(angles.y, 1f, 30f);
@@ -69,6 +72,14 @@ public class GameSceneTests : SceneTest
 		Assert.True(aim.hairs.anchoredPosition.y < 0f);
 		Assert.Equal("shot", SubGameControl.Instance.fsm.ActiveStateName);
 
+		aim.zeroPosition = true;
+		Scenes.RunFrames(200);
+		Assert.False(aim.zeroPosition);
+		Assert.Equal(Quaternion.identity, aim.anchor.localRotation);
+
+		// Aiming up and left leaves angles that the engine reports near 360.
+		SubGameControl.Instance.fsm.ActiveStateName = "shotInfo";
+		Scenes.Touch(new Vector2(-200f, 100f), 30);
 		aim.zeroPosition = true;
 		Scenes.RunFrames(200);
 		Assert.False(aim.zeroPosition);

@@ -125,15 +125,18 @@ namespace UnityEngine
 		public static int Clamp(int v, int min, int max) => Math.Clamp(v, min, max);
 		public static int Max(int a, int b) => Math.Max(a, b);
 
-		// Interpolates along the shorter way round the 360° circle.
-		public static float LerpAngle(float a, float b, float t)
+		// The shorter way round the 360° circle from a to b, in -180..180.
+		public static float DeltaAngle(float a, float b)
 		{
 			float delta = ((b - a) % 360f + 360f) % 360f;
 			if (delta > 180f)
 			{
 				delta -= 360f;
 			}
-			return a + delta * Clamp(t, 0f, 1f);
+			return delta;
 		}
+
+		// Interpolates along the shorter way round the 360° circle.
+		public static float LerpAngle(float a, float b, float t) => a + DeltaAngle(a, b) * Clamp(t, 0f, 1f);
 	}
 }

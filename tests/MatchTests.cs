@@ -12,16 +12,26 @@ public class MatchTests : SceneTest
 			user.GetSeasonData(mode).Add(new SeasonData(mode, 2, false));
 		}
 		HashSet<(DCGameMode, int)> drawn = new HashSet<(DCGameMode, int)>();
-		for (int i = 0; i < 200; i++)
+		void Draw()
 		{
-			data.MakeRandomBattleData();
-			drawn.Add((game.selectedGameMode, game.selectedSeason));
-			Assert.Equal(GameData.GameType.vsGame, game.gameType);
-			Assert.Equal(game.selectedGameMode, user.recentGameMode);
-			Assert.True(game.vsPlayerData.isBot);
+			for (int i = 0; i < 200; i++)
+			{
+				data.MakeRandomBattleData();
+				drawn.Add((game.selectedGameMode, game.selectedSeason));
+				Assert.Equal(GameData.GameType.vsGame, game.gameType);
+				Assert.Equal(game.selectedGameMode, user.recentGameMode);
+				Assert.True(game.vsPlayerData.isBot);
+			}
 		}
+		Draw();
 		Assert.Equal(4, drawn.Count);
 		Assert.DoesNotContain((DCGameMode.AirGun, 2), drawn);
+
+		// With no season locked, the last one can be drawn too.
+		user.airgunSeason[2].isPlayable = true;
+		user.shotgunSeason[2].isPlayable = true;
+		Draw();
+		Assert.Equal(6, drawn.Count);
 
 		game.isRandomBattleMode = true;
 		Assert.True(data.IsRandomBattle());

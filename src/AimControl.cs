@@ -15,7 +15,7 @@ public class AimControl : MonoBehaviour {
 	private Vector2 screenPos;
 	private Vector2 uiPos;
 
-	bool qunIsMove = false;
+	bool gunIsMove = false;
 
 	Vector2 currentRot;
 	Vector2 objectPos;
@@ -45,8 +45,8 @@ public class AimControl : MonoBehaviour {
 		// Touch handlers attach only while enabled; OnDisable removes the same three. Nothing is
 		// attached if no TouchHandler exists yet.
 		TouchHandler.Instance.OnTouchBegin.OnAction += OnTouchStart;
-		TouchHandler.Instance.OnTouchMove.OnAction += OnTounchMove;
-		TouchHandler.Instance.OnTouchEnd.OnAction += OnTounchEnd;
+		TouchHandler.Instance.OnTouchMove.OnAction += OnTouchMove;
+		TouchHandler.Instance.OnTouchEnd.OnAction += OnTouchEnd;
 	}
 	void OnDisable()
 	{
@@ -56,13 +56,13 @@ public class AimControl : MonoBehaviour {
 			return;
 		}
 		TouchHandler.Instance.OnTouchBegin.OnAction -= OnTouchStart;
-		TouchHandler.Instance.OnTouchMove.OnAction -= OnTounchMove;
-		TouchHandler.Instance.OnTouchEnd.OnAction -= OnTounchEnd;
+		TouchHandler.Instance.OnTouchMove.OnAction -= OnTouchMove;
+		TouchHandler.Instance.OnTouchEnd.OnAction -= OnTouchEnd;
 	}
 
 	void Update()
 	{
-		if(qunIsMove)
+		if(gunIsMove)
 		{
 			// Eases toward the drag target at about twice deltaTime per frame. LerpAngle takes the
 			// short way across the 360° wrap.
@@ -113,7 +113,7 @@ public class AimControl : MonoBehaviour {
 		if(SubGameControl.Instance.fsm.ActiveStateName.Equals("shotInfo"))
 		{
 			Debug.Log("OnTouchStart_aimControl");
-			qunIsMove = true;
+			gunIsMove = true;
 
 			startPoint = pos;
 			objectPos = currentRot;
@@ -123,7 +123,7 @@ public class AimControl : MonoBehaviour {
 		}
 	}
 
-	void OnTounchMove(Vector2 pos)
+	void OnTouchMove(Vector2 pos)
 	{
 		// Measured from the touch start point, not the last move. Dividing by a tenth of the dpi
 		// makes the same physical drag give the same angle: 100 px at dpi 400, with sensitive and
@@ -138,9 +138,9 @@ public class AimControl : MonoBehaviour {
 	}
 
 	// when touch end
-	void OnTounchEnd(Vector2 pos)
+	void OnTouchEnd(Vector2 pos)
 	{
-		qunIsMove = false;
+		gunIsMove = false;
 		// Lifting the finger fires only if the FSM has reached the aim state.
 		if(SubGameControl.Instance.fsm.ActiveStateName.Equals("aim"))
 		{

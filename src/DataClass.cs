@@ -543,7 +543,7 @@ public class DataClass : MonoBehaviour {
 
                     case MissionData.MissionType.Bullseye:
                     case MissionData.MissionType.PerfectHit:
-                        if (gameData.GetPerpectShotCount() >= mission.missionValue)
+                        if (gameData.GetPerfectShotCount() >= mission.missionValue)
                             missionResult = true;
 
                         break;
@@ -552,7 +552,7 @@ public class DataClass : MonoBehaviour {
 
                     case MissionData.MissionType.SpecScore:
 
-                        if (gameData.GetSpedScoreCount(mission.missionValue) >= mission.missionValue2) {
+                        if (gameData.GetSpecScoreCount(mission.missionValue) >= mission.missionValue2) {
 
                             missionResult = true;
 

@@ -105,12 +105,12 @@ public class GameData
 		return scoreboardList[0].GetTotalScore();
 	}
 
-	public int GetPerpectShotCount()
+	public int GetPerfectShotCount()
 	{
 		return scoreboardList[0].scoreList.FindAll(score => score >= 10).Count;
 	}
 
-	public int GetSpedScoreCount(int scoreNum)
+	public int GetSpecScoreCount(int scoreNum)
 	{
 		return scoreboardList[0].scoreList.FindAll(score => (int)score == scoreNum).Count;
 	}

@@ -276,7 +276,7 @@ public class DataClass : MonoBehaviour {
 
     public void SelectGameMode(int num) {
 
-		gameData.selectedGameMode = (DCGameMode)Enum.ToObject(typeof(DCGameMode), num);
+		gameData.selectedGameMode = (DCGameMode)num;
 
 		userData.recentGameMode = gameData.selectedGameMode;
 
@@ -312,13 +312,13 @@ public class DataClass : MonoBehaviour {
     /// </summary>
     public int GetStageType(){
 
-        int stateType = (userData.GetRecentStageNum() % 10);
+        int stageDigit = (userData.GetRecentStageNum() % 10);
 
-        if (stateType == 3 || stateType == 8) {
+        if (stageDigit == 3 || stageDigit == 8) {
 
             return 1;
 
-        } else if (stateType == 9) {
+        } else if (stageDigit == 9) {
 
             return 2;
 
@@ -556,13 +556,13 @@ public class DataClass : MonoBehaviour {
 
                             missionResult = true;
 
-                            ScoreboardAirgun scroresAirgun = FindObjectOfType<ScoreboardAirgun>();
+                            ScoreboardAirgun scoreboardAirgun = FindObjectOfType<ScoreboardAirgun>();
 
-                            if (scroresAirgun != null) {
+                            if (scoreboardAirgun != null) {
 
                                 // The shot that just counted sits at currentShotCount - 1 because
                                 // the count was raised before this check.
-                                scroresAirgun.SetMarkMissionSpec(gameData.currentShotCount - 1);
+                                scoreboardAirgun.SetMarkMissionSpec(gameData.currentShotCount - 1);
 
                             }
 
@@ -1129,9 +1129,9 @@ public class DataClass : MonoBehaviour {
 
 
         // The stage just before the final (digit 8) must also have reached its target score.
-        bool stage8frClear = (stageDatas.Count >= stageNum && stageDatas[stageNum - 1].maxScore >= gameData.currentSeasonStatic.GetTargetScore(stageNum - 1));
+        bool stage8Clear = (stageDatas.Count >= stageNum && stageDatas[stageNum - 1].maxScore >= gameData.currentSeasonStatic.GetTargetScore(stageNum - 1));
 
-        if (totalStar >= gameData.currentSeasonStatic.finalStarLimit[finalStarIndex] && stage8frClear) {
+        if (totalStar >= gameData.currentSeasonStatic.finalStarLimit[finalStarIndex] && stage8Clear) {
 
             if (stageDatas.Count <= stageNum) {
 
@@ -1154,9 +1154,9 @@ public class DataClass : MonoBehaviour {
 
             case 0:
 
-                float totalCource = gameData.GetTotalScore();
+                float totalScore = gameData.GetTotalScore();
 
-                if (totalCource >= gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum())) {
+                if (totalScore >= gameData.currentSeasonStatic.GetTargetScore(userData.GetRecentStageNum())) {
 
                     return 1;
 
@@ -1295,22 +1295,22 @@ public class DataClass : MonoBehaviour {
 
             if (gameData.scoreboardList[i].shotCount >= 0) {
 
-                float temp = gameData.scoreboardList[i].GetTotalScore();
+                float score = gameData.scoreboardList[i].GetTotalScore();
 
-                if (temp < min) {
+                if (score < min) {
 
                     lastRank = i;
 
-                    min = temp;
+                    min = score;
 
-                } else if (temp == min) {
+                } else if (score == min) {
 
                     // On a tied low score the player who shot later is eliminated.
                     if (gameData.scoreboardList[i].lastShotTime > gameData.scoreboardList[lastRank].lastShotTime) {
 
                         lastRank = i;
 
-                        min = temp;
+                        min = score;
 
                     }
 

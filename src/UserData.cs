@@ -42,7 +42,7 @@ public class UserData
 	[SerializeField]
 	ObscuredInt medalScoreShotgun;
 	[System.NonSerialized]
-	public DCAction<int> OnMedalScoreShotgunChaneg;
+	public DCAction<int> OnMedalScoreShotgunChange;
 
 	public List<string> equippedItemList;
 	public List<string> purchasedItemList;
@@ -160,7 +160,7 @@ public class UserData
 		set
 		{
 			medalScoreShotgun = (ObscuredInt)Mathf.Max( value, 0 );
-			OnMedalScoreShotgunChaneg.doAction( (int)medalScoreShotgun );
+			OnMedalScoreShotgunChange.doAction( (int)medalScoreShotgun );
 			OnMedalScoreChange.doAction();
 		}
 	}

@@ -53,7 +53,7 @@ public class UserDataTests : SceneTest
 	public void MedalScoreRaisesTheModeCallbackBeforeTheGenericOne()
 	{
 		List<string> seen = new List<string>();
-		user.OnMedalScoreShotgunChaneg.OnAction += v => seen.Add("shotgun " + v);
+		user.OnMedalScoreShotgunChange.OnAction += v => seen.Add("shotgun " + v);
 		user.OnMedalScoreChange.OnAction += () => seen.Add("any " + user.GetMedalScore(DCGameMode.ShotGun));
 		user.SetMedalScore(DCGameMode.ShotGun, 25);
 		user.SetMedalScore(DCGameMode.AirGun, -4);

@@ -83,14 +83,14 @@ public class UserData
 	{
 		get
 		{
-			return (int)bucks;
+			return bucks;
 		}
 		set
 		{
 			// Currency never goes below 0, so spending more than is held leaves 0 rather than a
 			// debt.
-			bucks = (ObscuredInt)Mathf.Max( value, 0 );
-			OnBucksChange.doAction( (int)bucks );
+			bucks = Mathf.Max( value, 0 );
+			OnBucksChange.doAction( bucks );
 		}
 	}
 
@@ -98,12 +98,12 @@ public class UserData
 	{
 		get
 		{
-			return (int)coin;
+			return coin;
 		}
 		set
 		{
-			coin = (ObscuredInt)Mathf.Max( value, 0 );
-			OnCoinChange.doAction( (int)coin );
+			coin = Mathf.Max( value, 0 );
+			OnCoinChange.doAction( coin );
 		}
 	}
 
@@ -111,14 +111,14 @@ public class UserData
 	{
 		get
 		{
-			return (int)license;
+			return license;
 		}
 		set
 		{
 			// License has a floor of 1, not 0, so the player always holds at least the first
 			// license.
-			license = (ObscuredInt)Mathf.Max( value, 1 );
-			OnLicenseChange.doAction( (int)license );
+			license = Mathf.Max( value, 1 );
+			OnLicenseChange.doAction( license );
 		}
 	}
 
@@ -126,12 +126,12 @@ public class UserData
 	{
 		get
 		{
-			return (int)maxVsReward;
+			return maxVsReward;
 		}
 		set
 		{
-			maxVsReward = (ObscuredInt)Mathf.Max( value, 0 );
-			OnMaxVsReward.doAction( (int)maxVsReward );
+			maxVsReward = Mathf.Max( value, 0 );
+			OnMaxVsReward.doAction( maxVsReward );
 		}
 	}
 
@@ -139,12 +139,12 @@ public class UserData
 	{
 		get
 		{
-			return (int)medalScoreAirGun;
+			return medalScoreAirGun;
 		}
 		set
 		{
-			medalScoreAirGun = (ObscuredInt)Mathf.Max( value, 0 );
-			OnMedalScoreAirGunChange.doAction( (int)medalScoreAirGun );
+			medalScoreAirGun = Mathf.Max( value, 0 );
+			OnMedalScoreAirGunChange.doAction( medalScoreAirGun );
 			// The per-mode callback runs first, then the generic one, so listeners of the generic
 			// event see both scores already updated.
 			OnMedalScoreChange.doAction();
@@ -155,12 +155,12 @@ public class UserData
 	{
 		get
 		{
-			return (int)medalScoreShotgun;
+			return medalScoreShotgun;
 		}
 		set
 		{
-			medalScoreShotgun = (ObscuredInt)Mathf.Max( value, 0 );
-			OnMedalScoreShotgunChange.doAction( (int)medalScoreShotgun );
+			medalScoreShotgun = Mathf.Max( value, 0 );
+			OnMedalScoreShotgunChange.doAction( medalScoreShotgun );
 			OnMedalScoreChange.doAction();
 		}
 	}

@@ -17,9 +17,9 @@ public class AirgunCharOutfit : CharOutfit
 	{
 		Debug.Log("UpdateOutfit");
 
-		UserData tempUD = DataClass.Instance.userData;
-		string equippedAG = tempUD.GetEquippedItemOf(DCItemType.Airgun);
-		string equippedScope = tempUD.GetEquippedItemOf(DCItemType.Scope);
+		UserData userData = DataClass.Instance.userData;
+		string equippedAG = userData.GetEquippedItemOf(DCItemType.Airgun);
+		string equippedScope = userData.GetEquippedItemOf(DCItemType.Scope);
 		if(!string.IsNullOrEmpty(equippedAG))
 		{
 			gunBodyPoint.FillObject( ItemStatic.dict[ equippedAG ].playablePrefab, false );

@@ -122,12 +122,12 @@ public class DataClass : MonoBehaviour {
 
 
 
-    void UpdateDiffToPDTTimeExecute(bool isSuccess, DateTime nowSave) {
+    void UpdateDiffToPDTTimeExecute(bool isSuccess, DateTime nowUtc) {
 
         // On failure the previous offset is kept, but the day check still runs.
         if (isSuccess) {
 
-            DateTime nowPacificTime = TimeZoneInfo.ConvertTimeToUtc(nowSave.AddHours(-7));
+            DateTime nowPacificTime = TimeZoneInfo.ConvertTimeToUtc(nowUtc.AddHours(-7));
 
             timeDiffToPDT = DateTime.Now - nowPacificTime;
 

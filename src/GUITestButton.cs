@@ -10,7 +10,7 @@ public class GUITestButton : MonoBehaviour {
 
 
 
-    string str;
+    string statusText;
 
     string VSname;
 
@@ -55,7 +55,7 @@ public class GUITestButton : MonoBehaviour {
 		// Each button is two-thirds of a tenth of the screen height, stacked with 10-pixel gaps.
 		rect.height = Screen.height * 0.1f * 2 / 3;
 
-		GUI.Label(rect, str);
+		GUI.Label(rect, statusText);
 
 		rect.y += rect.height + 10;
 
@@ -91,7 +91,7 @@ public class GUITestButton : MonoBehaviour {
 
 		if (GUI.Button (rect, "unity is ready?")) {
 
-			str = "is Ready ? " + UnityAdsHandler.Instance.IsReady();
+			statusText = "is Ready ? " + UnityAdsHandler.Instance.IsReady();
 
 		}
 
@@ -101,13 +101,13 @@ public class GUITestButton : MonoBehaviour {
 
 		if (GUI.Button (rect, "show unityads")) {
 
-            str = "show unityads";
+            statusText = "show unityads";
 
 			// The result arrives later in the callback, so the label first shows the request and
 			// then the outcome.
 			UnityAdsHandler.Instance.ShowRewardedAd (delegate(bool success) {
 
-                str = "show unity :" + success;
+                statusText = "show unity :" + success;
 
 			});
 
